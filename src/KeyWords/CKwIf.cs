@@ -1,0 +1,13 @@
+namespace Telnorel.KeyWords
+{
+    /// <summary>
+    /// Overrides no Method, so calls use the CkeyWords version.
+    /// </summary>
+    public class CkwIf:CkeyWords
+    {
+        public CkwIf(CRunner CRunner)
+            : base(CRunner)
+        { }
+
+    }
+}
