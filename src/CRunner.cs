@@ -1041,7 +1041,7 @@ namespace Telnorel
 		/// <param name="lFirstWord"></param>
 		/// <param name="rFirstWord"></param>
 		/// <returns></returns>
-		private bool Compare(string lSide , string opr , string rSide,Place lFirstPlace,Place rFirstPlace)
+		public bool Compare(string lSide , string opr , string rSide,Place lFirstPlace,Place rFirstPlace)
 		{
 
 			// Ordering operators treat "" as 0 and parse both sides as numbers, so non-numeric

@@ -20,7 +20,7 @@ namespace Telnorel
 		
 		private Button button1;
 		[DllImport("coredll.dll", EntryPoint="SHGetSpecialFolderPath",
-			 SetLastError=true)]
+			 SetLastError=true, CharSet=CharSet.Unicode)]
 		static extern bool SHGetSpecialFolderPath(
 			int    hwndOwner,       //void*	
 			string lpszPath,         // a pointer to a null-terminated string of length >= MAX_PATH	
@@ -86,6 +86,7 @@ namespace Telnorel
 			this.MinimizeBox = false;
 			this.Text = "Basic4ppc Runner";
 			this.GotFocus += new System.EventHandler(this.Form1_GotFocus);
+			this.Activated += new System.EventHandler(this.Form1_GotFocus);
 			this.Load += new System.EventHandler(this.Form1_Load);
 		}
 		/////////////////////////////////////Users method///////////////////////////////////////////
@@ -133,7 +134,7 @@ namespace Telnorel
 		private void Form1_GotFocus(object sender, System.EventArgs e)
 		{
 			// A runner started with a file closes itself once the script has set the quit flag and
-			// the form gets focus back.
+			// the form gets focus back or is activated again.
 			if(fileName.Length>0 && CRunner.blnQuitFlag)
 				this.Close();
 		}
@@ -152,7 +153,7 @@ namespace Telnorel
 				string name=Path.GetFileNameWithoutExtension(openFileDialog1.FileName);
 				startUpDir=startUpDir.TrimEnd(new char[2]{' ','\0'});
 				using(StreamWriter sw=new StreamWriter(Path.Combine(startUpDir,name+".lnk"),false,System.Text.Encoding.ASCII)){
-					string ppcRDir=Path.GetFullPath(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+					string ppcRDir=Path.GetFullPath(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 					string path="\""+ppcRDir+"\" \""+openFileDialog1.FileName+"\"";
 					// The shortcut file holds "<length>#<command line>", e.g. "\r.exe" "\p.b4p" is
 					// 17 characters, giving 17#"\r.exe" "\p.b4p".

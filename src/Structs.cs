@@ -73,6 +73,9 @@ namespace Telnorel{
 			this.vDouble=vDouble;
 			this.vString=vString;
 		}
+		public MethodReturn(Place place,string vString):this(place,vString,0)
+		{
+		}
 		/// <summary>
 		/// Use this when there is no result: vString stays null and vDouble 0, so a caller reading
 		/// a value gets null, not an empty string.

@@ -1,12 +1,14 @@
 namespace Telnorel.KeyWords
 {
     /// <summary>
-    /// Overrides no Method, so calls use the CkeyWords version.
+    /// Do Until cond ... Loop: the Do While loop, run while the condition is false.
     /// </summary>
-    public class CkwUntil : CkeyWords
+    public class CkwUntil : CkwWhile
     {
         public CkwUntil(CRunner CRunner)
             : base(CRunner)
-        { }
+        {
+            until = true;
+        }
     }
 }

@@ -24,7 +24,7 @@ namespace Telnorel.KeyWords.CString
             str2 = ret.vString;
 
             // Arguments are the text, the index and the string to insert. "abc", 1, "X" gives
-            // "aXc". The index must be 0 to the length.
+            // "aXbc". The index must be 0 to the length.
             return new MethodReturn(place, a.Insert(i, str2), 0);
         }
     }
