@@ -19,6 +19,13 @@ namespace Runner.Tests
 
 		public static CRunner Load(string name)
 		{
+			// A program left running by the test before is ended first, as closing its main form does.
+			Form main = Runner.mainForm;
+			if (main != null)
+			{
+				Runner.CloseProgram();
+				main.Close();
+			}
 			CRunner.b4pDir = Dir;
 			Runner.OpenCompiled(Path.Combine(Dir, name + ".b4p"));
 			return Runner;
@@ -27,6 +34,11 @@ namespace Runner.Tests
 		public static string Global(string name)
 		{
 			return (string)Runner.globals.Reg[name];
+		}
+
+		public static Control Control(string name)
+		{
+			return (Control)((WrapControl)Runner.htControls[name]).control;
 		}
 	}
 }
