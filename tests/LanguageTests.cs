@@ -76,6 +76,13 @@ namespace Runner.Tests
 		}
 
 		[Fact]
+		public void SelectWithCaseListsAndCaseElse()
+		{
+			Load("blocks");
+			Assert.Equal("twomme", Global("rselect"));
+		}
+
+		[Fact]
 		public void ExitLeavesOnlyTheInnermostLoop()
 		{
 			Load("blocks");

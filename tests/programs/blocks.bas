@@ -28,6 +28,16 @@ Do While n < 3
 n = n + 1
 rwhile = rwhile & n
 Loop
+For i = 1 To 4
+Select i * 2
+Case 2
+rselect = rselect & "two"
+Case 4, 6
+rselect = rselect & "m"
+Case Else
+rselect = rselect & "e"
+End Select
+Next
 Do Until n = 0
 n = n - 1
 Select n
