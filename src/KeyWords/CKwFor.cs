@@ -12,7 +12,7 @@ namespace Telnorel.KeyWords
 
         public override MethodReturn Method(Place place, ref Locals locals)
         {
-            Word open = CRunner.GetWord(place.LineI, place.WordI);
+            Place end = BlockEnd(place);
             string name = CRunner.GetWord(place.LineI, place.WordI + 1).Value;
             // RunCode takes the name after "for" as an assignment, set as Let sets it, and stops
             // at "to".
@@ -30,22 +30,11 @@ namespace Telnorel.KeyWords
                 place = r.place;
                 step = r.vDouble;
             }
-            Place end = place;
-            CRunner.GotoWord(ref end, new Word[] { new Word((string)CRunner.htLoops[open.Value], open.Level) }, true);
-
             // place is at the end of the For line, so GetVar reads the plain variable.
             Place p = place;
             double v = double.Parse(CRunner.GetVar(ref p, ref locals, name));
-            while (step < 0 ? v >= last : v <= last)
+            while ((step < 0 ? v >= last : v <= last) && RunBody(place, ref locals))
             {
-                CRunner.RunCode(place, STRING, false, ref locals);
-                if (CRunner.blnExitFlag || CRunner.blnReturnFlag)
-                {
-                    // Exit ends this loop; Return and Goto unwind on to the sub, their flag
-                    // still raised.
-                    CRunner.blnExitFlag = false;
-                    break;
-                }
                 v = double.Parse(CRunner.GetVar(ref p, ref locals, name)) + step;
                 if (locals.Reg.Contains(name))
                     locals.Reg[name] = v.ToString();

@@ -20,7 +20,7 @@ namespace Telnorel.KeyWords
                 // RunCode runs the statement after Then, or after Else, and stops at a General
                 // word such as Else.
                 if (b || CRunner.GotoWord(ref place, new Word[] { new Word("else", level) }, false).Value == "else")
-                    CRunner.RunCode(place, true, true, ref locals);
+                    CRunner.RunCode(place, STRING, true, ref locals);
                 place.WordI = ((Line)CRunner.lines[place.LineI]).words.Count - 1;
                 return new MethodReturn(place);
             }
@@ -40,7 +40,7 @@ namespace Telnorel.KeyWords
                 }
             }
             // A raised exit or return flag makes the caller unwind, wherever place is.
-            CRunner.RunCode(place, true, false, ref locals);
+            CRunner.RunCode(place, STRING, false, ref locals);
             CRunner.GotoWord(ref place, new Word[] { end }, true);
             return new MethodReturn(place);
         }

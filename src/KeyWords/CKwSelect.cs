@@ -12,16 +12,13 @@ namespace Telnorel.KeyWords
 
         public override MethodReturn Method(Place place, ref Locals locals)
         {
-            Word open = CRunner.GetWord(place.LineI, place.WordI);
+            Place endPlace = BlockEnd(place);
+            Word end = CRunner.GetWord(endPlace.LineI, endPlace.WordI);
             Place first = new Place(place.LineI, place.WordI + 1, 0);
             RunReturn r = CRunner.RunCode(place, STRING, true, ref locals);
             place = r.place;
             string value = r.vString;
-            Word end = new Word((string)CRunner.htLoops[open.Value], open.Level);
-            Place endPlace = place;
-            CRunner.GotoWord(ref endPlace, new Word[] { end }, true);
-
-            Word[] cases = { new Word("case", open.Level), end };
+            Word[] cases = { new Word("case", end.Level), end };
             while (CRunner.GotoWord(ref place, cases, true).Value != end.Value)
             {
                 bool match = CRunner.nextWord(false, ref place).Value == "else";

@@ -14,22 +14,12 @@ namespace Telnorel.KeyWords
 
         public override MethodReturn Method(Place place, ref Locals locals)
         {
-            Word open = CRunner.GetWord(place.LineI, place.WordI);
-            Place end = place;
-            CRunner.GotoWord(ref end, new Word[] { new Word((string)CRunner.htLoops[open.Value], open.Level) }, true);
+            Place end = BlockEnd(place);
             while (true)
             {
                 Place p = place;
-                if (CRunner.Condition(ref p, ref locals) == until)
+                if (CRunner.Condition(ref p, ref locals) == until || !RunBody(p, ref locals))
                     break;
-                CRunner.RunCode(p, STRING, false, ref locals);
-                if (CRunner.blnExitFlag || CRunner.blnReturnFlag)
-                {
-                    // Exit ends this loop; Return and Goto unwind on to the sub, their flag
-                    // still raised.
-                    CRunner.blnExitFlag = false;
-                    break;
-                }
             }
             return new MethodReturn(end);
         }
