@@ -105,8 +105,11 @@ namespace Telnorel
 				try{
 					// Any exception thrown while loading ends up in the single generic message
 					// below.
-					CRunner.b4pDir=Path.GetDirectoryName(fileName);
+					CRunner.b4pDir=Path.GetDirectoryName(Path.GetFullPath(fileName));
 					CRunner.OpenCompiled(fileName);
+					// The program ends when its main form closes; the runner then closes too.
+					if(CRunner.mainForm!=null)
+						CRunner.mainForm.Closed += new System.EventHandler(this.Form1_GotFocus);
 
 				}
 				catch{
@@ -134,7 +137,7 @@ namespace Telnorel
 		private void Form1_GotFocus(object sender, System.EventArgs e)
 		{
 			// A runner started with a file closes itself once the script has set the quit flag and
-			// the form gets focus back or is activated again.
+			// the form gets focus back, is activated again or the program's main form has closed.
 			if(fileName.Length>0 && CRunner.blnQuitFlag)
 				this.Close();
 		}
