@@ -67,8 +67,12 @@ namespace Runner.Tests
 		{
 			Load("forms");
 			Assert.Equal("shown", Global("rshow"));
+			// Form2 was shown and closed twice, then shown and hidden; Form1 was hidden last.
+			Assert.Equal("2hH", Global("rhide"));
 			Assert.False(Control("form2").Visible);
 			CEnhancedForm form1 = (CEnhancedForm)Control("form1");
+			Assert.False(form1.Visible);
+			form1.Show();
 			form1.Close();
 			Assert.Equal("1", Global("rclose"));
 			Assert.True(form1.Visible);

@@ -36,7 +36,9 @@ namespace Telnorel.Controls {
                     if (CRunner.mainForm == null) CRunner.mainForm = form;
                     form.MinimizeBox = false;
                     // Every close request then goes through HideForm, which hides secondary forms
-                    // instead of letting them close.
+                    // instead of letting them close. Unhooking first keeps it to one call per
+                    // close when the form is shown again.
+                    form.Closing -= new CancelEventHandler(HideForm);
                     form.Closing += new CancelEventHandler(HideForm);
                     // The _show sub runs before form.Show(), so anything it draws is already there
                     // when the window appears.
@@ -61,6 +63,9 @@ namespace Telnorel.Controls {
                     break;
                 case "close":
                     form.Close();
+                    return new MethodReturn(place);
+                case "hide":
+                    form.Hide();
                     return new MethodReturn(place);
                 case "cancelclose":
                     // Meant to be set from inside the _close sub. Close() resets it to false

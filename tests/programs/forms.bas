@@ -2,6 +2,8 @@ Sub Globals
 rpix = ""
 rshow = ""
 rclose = 0
+rclose2 = 0
+rhide = ""
 End Sub
 
 Sub App_Start
@@ -22,6 +24,17 @@ rpix = rpix & Form1.GetPixel(4, 4) & "," & Form1.GetPixel(210, 30) & "," & Form1
 rpix = rpix & "," & Form1.GetPixel(40, 20) & "," & Form1.GetPixel(45, 20) & "," & Form1.GetPixel(100, 50) & "," & Form1.GetPixel(160, 50) & "," & Form1.Color
 Form2.Show
 Form2.Close
+Form2.Show
+Form2.Close
+Form2.Show
+Form2.Hide
+rhide = rclose2 & "h"
+Form1.Hide
+rhide = rhide & "H"
+End Sub
+
+Sub Form2_Close
+rclose2 = rclose2 + 1
 End Sub
 
 Sub Form1_Show
