@@ -347,10 +347,11 @@ namespace Telnorel
 							if (word.Value == "&")
 							{
 								// In text mode "&" only concatenates, which appending already
-								// does. In numeric mode it ends the formula so the text caller can
-								// keep joining.
+								// does; what follows starts a new operand. In numeric mode it ends
+								// the formula so the text caller can keep joining.
 								if (returnType) //if we are only returning strings, skip this operator ( for function calls )
 								{
+									sVar = null;
 									continue;
 								}
 								else //return to main runcode
@@ -749,7 +750,7 @@ namespace Telnorel
 		/// <param name="line"></param>
 		public void ThrowError(string message, int line)
 		{
-			throw new CException("Line number: " + line + "\r\n\r\n" + ((Line)lines[line]).text + "\r\nError description: \r\n" + message);
+			throw new CException("Line number: " + ((Line)lines[line]).number + "\r\n\r\n" + ((Line)lines[line]).text + "\r\nError description: \r\n" + message);
 		}
 
 		/// <summary>

@@ -19,7 +19,7 @@ namespace Runner.Tests
 		{
 			Load("basics");
 			Assert.Equal("510[]", Global("rdim"));
-			Assert.Equal("14,20,2,7,-1.5", Global("rexpr"));
+			Assert.Equal("14,20,2,7,-1.5,t=-5,5-3,a-5", Global("rexpr"));
 		}
 
 		[Fact]
@@ -110,7 +110,8 @@ namespace Runner.Tests
 			Locals locals = new Locals(null, new System.Collections.Hashtable());
 			CException e = Assert.Throws<CException>(() => runner.RunCode((Place)runner.htSubs["broken"], true, false, ref locals));
 			Assert.Contains("Missing \"next\"", e.Message);
-			Assert.StartsWith("Line number: ", e.Message);
+			// The search runs out on blocks.bas's last line, 92, the 88th compiled line.
+			Assert.StartsWith("Line number: 92\r\n", e.Message);
 		}
 	}
 }
