@@ -1626,9 +1626,9 @@ namespace Telnorel
 		private bool cvrtStringToFormula(string fmla) //always oprates on global ints Num[i], and Opr[i]
 		{
 			// Turns an arithmetic string into the shared Num/Opr/pMAX/numI state that calcFormula
-			// reads. Returns false when the string holds no operator, so the caller parses it as a
-			// plain number. Num[n] holds an operand and the priority of the operator to its right,
-			// and Opr[n] holds that operator's code.
+			// reads. Returns false when the string holds no operator or bracket, so the caller parses
+			// it as a plain number. Num[n] holds an operand and the priority of the operator to its
+			// right, and Opr[n] holds that operator's code.
 			int i,iSign,numOfNUMtype;
 			int iSignCurr;
 			// Lower-casing comes first so "MOD" and the "E+"/"E-" that double.ToString writes for
@@ -1677,8 +1677,9 @@ namespace Telnorel
 
 			string[] fmlaSplit = fmla.Split(new char[] {'+','-','*','/','f','F','m','^'});
 			numOfNUMtype = fmlaSplit.GetLength(0);
-			// Two parts means only the "+" added above, so the caller's text had no operator.
-			if (numOfNUMtype == 2)
+			// Two parts means only the "+" added above, so the caller's text had no operator. With
+			// brackets, as in "(5)", the caller can't parse its text, so "0+5" is worked out here.
+			if (numOfNUMtype == 2 && iSign == -1)
 			{
 				return false;
 			}

@@ -19,7 +19,7 @@ namespace Runner.Tests
 		{
 			Load("basics");
 			Assert.Equal("510[]", Global("rdim"));
-			Assert.Equal("14,20,2,7,-1.5,t=-5,5-3,a-5", Global("rexpr"));
+			Assert.Equal("14,20,2,7,-1.5,t=-5,5-3,a-5,4", Global("rexpr"));
 		}
 
 		[Fact]

@@ -16,7 +16,7 @@ arr(1) = 5
 arr(2) = arr(1) * 2
 rdim = arr(1) & arr(2) & "[" & arr(3) & "]" & loc
 rexpr = 2 + 3 * 4 & "," & (2 + 3) * 4 & "," & 17 mod 5 & "," & 2 ^ 3 - 1 & "," & 10 / 4 - 4
-rexpr = rexpr & ",t=" & -5 & "," & 5 & -3 & ",a" & (2 - 7)
+rexpr = rexpr & ",t=" & -5 & "," & 5 & -3 & ",a" & (2 - 7) & "," & (4)
 rsub = Join(Twice(3), "x") & Join("a", "b")
 rstr = StrLength("hello") & StrToUpper("ab") & StrToLower("CD") & SubString("abcdef", 2, 3) & StrAt("xyz", 1)
 rstr = rstr & StrIndexOf("hello", "l", 0) & StrReplace("a-b-c", "-", "+") & StrInsert("abc", 1, "X") & StrRemove("abcdef", 1, 2)
