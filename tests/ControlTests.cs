@@ -13,7 +13,7 @@ namespace Runner.Tests
 		{
 			Load("controls");
 			Assert.Equal("Go10,hifalse,2b,true,cStretchImage;Stop20,newtrue,3c,false,cnormalimage", Global("rprops"));
-			Assert.Equal("B2T2xtrue500false20", Global("radd"));
+			Assert.Equal("B2T2xtrue500false20cstretchimage", Global("radd"));
 			Assert.Same(Control("form1"), Control("b2").Parent);
 		}
 

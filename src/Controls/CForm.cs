@@ -150,14 +150,14 @@ namespace Telnorel.Controls {
                 place.WordI++;
                 switch (CRunner.nextWord(true, ref place).Value.ToLower()) {
                     case "b":
-                        form.graphics.DrawRectangle(new Pen(c), r);
+                        using (Pen pen = new Pen(c)) form.graphics.DrawRectangle(pen, r);
                         break;
                     case "bf":
-                        form.graphics.FillRectangle(new SolidBrush(c), r);
+                        using (SolidBrush brush = new SolidBrush(c)) form.graphics.FillRectangle(brush, r);
                         break;
                 }
             } else {
-                form.graphics.DrawLine(new Pen(c), X, Y, X1, Y1);
+                using (Pen pen = new Pen(c)) form.graphics.DrawLine(pen, X, Y, X1, Y1);
             }
             // A pen outline on a W×H rectangle covers W+1 by H+1 pixels. Without growing the
             // rectangle, the right and bottom edges would not be invalidated.
@@ -191,10 +191,10 @@ namespace Telnorel.Controls {
             Rectangle r = new Rectangle(X - R, Y - R, 2 * R, 2 * R);
             if (CRunner.nextWord(true, ref place).Value == ",") {
                 string n = CRunner.nextWord(true, ref place).Value.ToLower();
-                if (n == "f") form.graphics.FillEllipse(new SolidBrush(c), X - R, Y - R, 2 * R, 2 * R);
+                if (n == "f") using (SolidBrush brush = new SolidBrush(c)) form.graphics.FillEllipse(brush, X - R, Y - R, 2 * R, 2 * R);
                 place.WordI++;
             } else {
-                form.graphics.DrawEllipse(new Pen(c), X - R, Y - R, 2 * R, 2 * R);
+                using (Pen pen = new Pen(c)) form.graphics.DrawEllipse(pen, X - R, Y - R, 2 * R, 2 * R);
             }
             r.Height++;
             r.Width++;
@@ -237,7 +237,9 @@ namespace Telnorel.Controls {
             Color c = CRunner.GetColor(ref place, ref locals);
             Rectangle r = new Rectangle(Math.Min(X, X1), Math.Min(Y, Y1), Math.Abs(X1 - X), Math.Abs(Y1 - Y));
             // The size is in points, the Font constructor's default unit.
-            form.graphics.DrawString(s, new Font(form.Font.Name, (float)size, FontStyle.Regular), new SolidBrush(c), r);
+            using (Font font = new Font(form.Font.Name, (float)size, FontStyle.Regular))
+            using (SolidBrush brush = new SolidBrush(c))
+                form.graphics.DrawString(s, font, brush, r);
             r.Height++;
             r.Width++;
             form.Invalidate(r);
@@ -287,6 +289,7 @@ namespace Telnorel.Controls {
                 r = new Rectangle(X, Y, img.Width, img.Height);
                 form.graphics.DrawImage(img, X, Y, new Rectangle(0, 0, img.Width, img.Height), GraphicsUnit.Pixel);
             }
+            img.Dispose();
             r.Height++;
             r.Width++;
             form.Invalidate(r);
@@ -454,6 +457,7 @@ namespace Telnorel.Controls {
                 Bitmap img = new Bitmap(Path.Combine(CRunner.b4pDir, file));
                 System.Drawing.Rectangle sourceRect = new System.Drawing.Rectangle(0, 0, img.Width, img.Height);
                 frm.graphics.DrawImage(img, frm.destRect, sourceRect, GraphicsUnit.Pixel);
+                img.Dispose();
             } catch { }
         }
     }

@@ -167,7 +167,12 @@ namespace Telnorel.Controls {
                     break;
 
             }
+            // A box without a picture file only takes the mode. The bitmap it replaces is
+            // released.
+            if (img.picFile.Length == 0) return;
+            Image old = img.Image;
             img.Image = new Bitmap(Path.Combine(CRunner.b4pDir, img.picFile));
+            if (old != null) old.Dispose();
         }
 
         /// <summary>

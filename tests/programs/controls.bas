@@ -23,11 +23,12 @@ AddComboBox(Form1, c2, 150, 200, 60, 20)
 AddCheckBox(Form1, k2, 10, 230, 60, 20, "K2")
 AddImage(Form1, i2, 80, 230, 20, 20)
 AddTimer(tm2)
+i2.Mode = cStretchImage
 i2.LoadPicture("pic.bmp")
 c2.Add("x")
 k2 = true
 tm2.Interval = 500
-radd = b2.Text & t2 & c2.Item(0) & k2 & tm2.Interval & tm2.Enabled & i2.Width
+radd = b2.Text & t2 & c2.Item(0) & k2 & tm2.Interval & tm2.Enabled & i2.Width & i2.Mode
 Combo1.SelectedIndex = 1
 Timer1.Enabled = true
 End Sub
