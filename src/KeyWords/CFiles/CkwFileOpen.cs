@@ -21,6 +21,11 @@ namespace Telnorel.KeyWords.CFiles
                 CRunner.ThrowError("Invalid Connection Name.",place.LineI);
             }
             ident = word.Value;
+            // A stream opened under a name in use could be neither stored nor closed.
+            if (CRunner.htStreams.Contains(ident))
+            {
+                CRunner.ThrowError("Connection " + ident + " is already open.",place.LineI);
+            }
             place.WordI++;
             ret = CRunner.RunCode(place,true,true,ref locals);
                 place = ret.place;
