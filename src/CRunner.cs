@@ -181,7 +181,7 @@ namespace Telnorel
 			htConstants.Add("cmiddlekey",new Constant(((int)System.Windows.Forms.Keys.Enter).ToString(),Word.WordType.Number));
 
 
-			htConstants.Add("version",new Constant(VERSION.ToString(),Word.WordType.String));
+			htConstants.Add("version",new Constant(VERSION,Word.WordType.String));
 
 			// cwrite and cread are the texts "1" and "0", and eof is a marker text.
 			htConstants.Add("cwrite",new Constant("1",Word.WordType.String));
@@ -264,7 +264,6 @@ namespace Telnorel
 
 				Word word = new Word();
 
-				place.LineI = place.LineI;
 				while (place.LineI <lines.Count)
 				{
 					l = (Line) lines[place.LineI];
@@ -324,8 +323,7 @@ namespace Telnorel
 							}
 							else
 							{
-								Word find = GetWord(place.LineI,place.WordI-1);
-								string sfind = find.Value;
+								string sfind = GetWord(place.LineI,place.WordI-1).Value;
 								if (sfind == "for" || sfind == "then" || sfind == "else")
 								{
 									blnSharedProperty = true;
@@ -440,8 +438,7 @@ namespace Telnorel
 							}
 							else
 							{
-								Word find = GetWord(place.LineI,place.WordI-1);
-								string sfind = find.Value;
+								string sfind = GetWord(place.LineI,place.WordI-1).Value;
 								if (sfind == "for" || sfind == "then" || sfind == "else")
 								{
 									pass = true;
@@ -664,8 +661,7 @@ namespace Telnorel
 					}
 					else
 					{
-						Place p = this.ReturnPlace;
-						rr = RunCode(p ,true,true,ref l);
+						rr = RunCode(ReturnPlace,true,true,ref l);
 						s = rr.vString;
 						break;
 					}
@@ -958,7 +954,7 @@ namespace Telnorel
 
 			nextWord(true,ref place);//get ")";
 			
-			return arr[i].ToString();
+			return arr[i];
 		}
 
 
@@ -1356,7 +1352,6 @@ namespace Telnorel
 
 					
 					
-					int i;
 					Line l;
 					Word w = new Word();
 
@@ -1365,9 +1360,8 @@ namespace Telnorel
 						s = sr.ReadLine();
 						if (s == "@EndOflines@")
 							break;
-						i = int.Parse(s);
 						l = new Line();
-						l.number = i;
+						l.number = int.Parse(s);
 						l.text = "";
 						l.words = new ArrayList();
 						
@@ -1381,8 +1375,7 @@ namespace Telnorel
 								break;
 							w.Value = s;
 							
-							string s2 = sr.ReadLine();
-							w.Level = int.Parse(s2);
+							w.Level = int.Parse(sr.ReadLine());
 							
 							s = sr.ReadLine();
 							// Any type code outside this list aborts the load.
@@ -1863,7 +1856,6 @@ namespace Telnorel
 		int pMAX=0;
 
 
-		//SECT9
 		/// <summary>
 		/// Misc
 		/// </summary>

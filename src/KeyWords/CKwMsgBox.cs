@@ -26,7 +26,6 @@ namespace Telnorel.KeyWords
             if(CRunner.nextWord(false,ref place).Value == ",")
             {
                 place.WordI++;
-                ret = new RunReturn();
                 ret=CRunner.RunCode(place,true,true,ref locals);
                 place = ret.place;
                 title = ret.vString;

@@ -23,7 +23,6 @@ namespace Telnorel.KeyWords.CMath
             if (CRunner.nextWord(false,ref place).Value == ",")
             {
                 place.WordI++;
-                ret = new RunReturn();
                 ret = CRunner.RunCode(place,false, true,ref locals);
                 place = ret.place;
                 digits = (int)ret.vDouble;
