@@ -313,28 +313,28 @@ namespace Telnorel
 						else if (htControls.Contains(word.Value))
 						{
 							Controls.CControls cont = ((WrapControl)htControls[word.Value]).cControl;
-							bool blnSharedProperty;
+							bool assign;
 							// A control name at the start of a statement, or right after "for",
 							// "then" or "else", is an assignment target. Anywhere else its
 							// property is read as a value.
 							if (place.WordI == 0)
 							{
-								blnSharedProperty = true;
+								assign = true;
 							}
 							else
 							{
 								string sfind = GetWord(place.LineI,place.WordI-1).Value;
 								if (sfind == "for" || sfind == "then" || sfind == "else")
 								{
-									blnSharedProperty = true;
+									assign = true;
 								}
 								else
 								{
-									blnSharedProperty = false;
+									assign = false;
 								}
 							}
 
-							MethodReturn mr = cont.Run(word.Value,place,blnSharedProperty,ref locals);
+							MethodReturn mr = cont.Run(word.Value,place,assign,ref locals);
 							place = mr.place;
 							sVar = mr.vString;
 							s.Append(sVar);
@@ -431,26 +431,26 @@ namespace Telnorel
 						}
 						else if (word.wordType == Word.WordType.Variable)
 						{
-							bool pass;
+							bool assign;
 							if (place.WordI == 0)
 							{
-								pass = true;
+								assign = true;
 							}
 							else
 							{
 								string sfind = GetWord(place.LineI,place.WordI-1).Value;
 								if (sfind == "for" || sfind == "then" || sfind == "else")
 								{
-									pass = true;
+									assign = true;
 								}
 								else
 								{
-									pass = false;
+									assign = false;
 								}
 							}
 							
 
-							if (pass)
+							if (assign)
 							{
 								// A variable at the start of a statement is an assignment;
 								// stepping back lets the "let" handler read the name itself.
@@ -1443,78 +1443,78 @@ namespace Telnorel
 		/// returned as text. focus, refresh and bringtofront act the same either way, and an
 		/// unknown property does nothing.
 		/// </summary>
-		public MethodReturn SharedProperties(System.Windows.Forms.Control cmb,string property,ref Place place, bool assign, ref Locals locals)
+		public MethodReturn SharedProperties(System.Windows.Forms.Control control,string property,ref Place place, bool assign, ref Locals locals)
 		{
 			RunReturn r;
 			switch(property)
 			{
-				case "text"://cmp.text
+				case "text":
 					if (assign)
 					{
 						r= RunCode(place,true,true,ref locals);
 						place = r.place;
-						cmb.Text = r.vString;
+						control.Text = r.vString;
 						return new MethodReturn(place);
 					}
 					else
-						return new MethodReturn(place,cmb.Text,0);
-				case "focus"://cmb.focus
-					cmb.Focus();
+						return new MethodReturn(place,control.Text,0);
+				case "focus":
+					control.Focus();
 					return new MethodReturn(place);
-				case "refresh"://cmb.refresh
-					cmb.Refresh();
+				case "refresh":
+					control.Refresh();
 					return new MethodReturn(place);
-				case "bringtofront"://cmb.bringtofront
-					cmb.BringToFront();
+				case "bringtofront":
+					control.BringToFront();
 					return new MethodReturn(place);
 
-				case "width"://cmb.width
+				case "width":
 					if (assign)
 					{
 						r = RunCode(place,false,true,ref locals);
 						place = r.place;
 						// The value is truncated to whole pixels, so 10.9 gives 10.
-						cmb.Width = (int)r.vDouble;
+						control.Width = (int)r.vDouble;
 						return new MethodReturn(place);
 					}
 					else
-						return new MethodReturn(place,cmb.Width.ToString(),0);
+						return new MethodReturn(place,control.Width.ToString(),0);
 
-				case "height"://cmb.height
+				case "height":
 					if (assign)
 					{
 						r = RunCode(place,false,true,ref locals);
 						place = r.place;
-						cmb.Height = (int)r.vDouble;
+						control.Height = (int)r.vDouble;
 						return new MethodReturn(place);
 					}
 					else
-						return new MethodReturn(place,cmb.Height.ToString(),0);
+						return new MethodReturn(place,control.Height.ToString(),0);
 
-				case "left"://cmb.left
+				case "left":
 					if (assign)
 					{
 						r = RunCode(place,false,true,ref locals);
 						place = r.place;
-						cmb.Left = (int)r.vDouble;
+						control.Left = (int)r.vDouble;
 						return new MethodReturn(place);
 					}
 					else
-						return new MethodReturn(place,cmb.Left.ToString(),0);
+						return new MethodReturn(place,control.Left.ToString(),0);
 
-				case "top"://cmb.top
+				case "top":
 					if (assign)
 					{
 						r = RunCode(place,false,true,ref locals);
 						place = r.place;
-						cmb.Top = (int)r.vDouble;
+						control.Top = (int)r.vDouble;
 						return new MethodReturn(place);
 					}
 					else
-						return new MethodReturn(place,cmb.Top.ToString(),0);
+						return new MethodReturn(place,control.Top.ToString(),0);
 
 
-				case "visible"://cmb.visible
+				case "visible":
 					if (assign)
 					{
 						r= RunCode(place,true,true,ref locals);
@@ -1524,12 +1524,12 @@ namespace Telnorel
 						// value can be assigned back.
 						if (r.vString == "false"  || r.vString=="0")
 						{
-							cmb.Visible=false;
+							control.Visible=false;
 							return new MethodReturn(place);
 						}
 						else if (r.vString == "true" || r.vString=="1")
 						{
-							cmb.Visible=true;
+							control.Visible=true;
 							return new MethodReturn(place);
 						}
 						else
@@ -1538,23 +1538,23 @@ namespace Telnorel
 						}
 					}
 					else
-						return new MethodReturn(place,cmb.Visible.ToString().ToLower(),0);
+						return new MethodReturn(place,control.Visible.ToString().ToLower(),0);
 					break;
 
 
-				case "enabled"://cmb.enabled
+				case "enabled":
 					if (assign)
 					{
 						r= RunCode(place,true,true,ref locals);
 						place = r.place;
 						if (r.vString == "false"  || r.vString=="0")
 						{
-							cmb.Enabled=false;
+							control.Enabled=false;
 							return new MethodReturn(place);
 						}
 						else if (r.vString == "true" || r.vString=="1")
 						{
-							cmb.Enabled=true;
+							control.Enabled=true;
 							return new MethodReturn(place);
 						}
 						else
@@ -1563,44 +1563,44 @@ namespace Telnorel
 						}
 					}
 					else
-						return new MethodReturn(place,cmb.Enabled.ToString().ToLower(),0);
+						return new MethodReturn(place,control.Enabled.ToString().ToLower(),0);
 					break;
 					
 
-				case "color"://cmb.color
+				case "color":
 					if (assign)
 					{
 						
-						cmb.BackColor = GetColor(ref place,ref locals);
+						control.BackColor = GetColor(ref place,ref locals);
 						return new MethodReturn(place);
 					}
 					else
-						return new MethodReturn(place,cmb.BackColor.ToArgb().ToString(),0);
+						return new MethodReturn(place,control.BackColor.ToArgb().ToString(),0);
 
 
-				case "fontcolor"://cmb.fontcolor
+				case "fontcolor":
 					if (assign)
 					{
 						
-						cmb.ForeColor = GetColor(ref place,ref locals);
+						control.ForeColor = GetColor(ref place,ref locals);
 						return new MethodReturn(place);
 					}
 					else
-						return new MethodReturn(place,cmb.ForeColor.ToArgb().ToString(),0);
+						return new MethodReturn(place,control.ForeColor.ToArgb().ToString(),0);
 
 
-				case "fontsize"://cmb.fontsize
+				case "fontsize":
 					if (assign)
 					{
 						r = RunCode(place,false,true,ref locals);
 						place = r.place;
 						
 						// Only the size changes; the name and style are kept.
-						cmb.Font = new Font(cmb.Font.Name, (float)r.vDouble, cmb.Font.Style); 
+						control.Font = new Font(control.Font.Name, (float)r.vDouble, control.Font.Style); 
 						return new MethodReturn(place);
 					}
 					else
-						return new MethodReturn(place,cmb.Font.Size.ToString(),0);
+						return new MethodReturn(place,control.Font.Size.ToString(),0);
 				
 
 

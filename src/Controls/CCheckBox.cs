@@ -166,28 +166,28 @@ namespace Telnorel.Controls
 			return new MethodReturn(place);
 		}
 
-		private void AddEvents(CEnhancedCheckBox rdo)
+		private void AddEvents(CEnhancedCheckBox chk)
 		{		
-			if(CRunner.htSubs.Contains(rdo.name+"_click"))
-				rdo.Click+=new EventHandler(Click);
+			if(CRunner.htSubs.Contains(chk.name+"_click"))
+				chk.Click+=new EventHandler(Click);
 		}
 
 		private void Click(object sender, EventArgs e)
 		{
-			CEnhancedCheckBox rdo=(CEnhancedCheckBox)sender;
+			CEnhancedCheckBox chk=(CEnhancedCheckBox)sender;
 
 			// The sub runs only while the owning form is active. The box must sit directly on a
 			// CEnhancedForm or inside a container placed directly on one; otherwise these casts
 			// throw.
-			if (rdo.Parent is System.Windows.Forms.Form)
+			if (chk.Parent is System.Windows.Forms.Form)
 			{
-				if (!((CEnhancedForm)rdo.Parent).activeState)
+				if (!((CEnhancedForm)chk.Parent).activeState)
 					return;
-			}else if (!((CEnhancedForm)rdo.Parent.Parent).activeState)
+			}else if (!((CEnhancedForm)chk.Parent.Parent).activeState)
 					return;
 
 																	
-			Place place=(Place)CRunner.htSubs[rdo.name+"_click"];
+			Place place=(Place)CRunner.htSubs[chk.name+"_click"];
 
 			CRunner.StartSub(ref CRunner.nullPlace,CRunner.nullVars,ref CRunner.nullLocals,place);
 		}
@@ -198,7 +198,7 @@ namespace Telnorel.Controls
 		/// </summary>
 		public void ShortAdd(string s)
 		{
-			CEnhancedCheckBox rdo=new CEnhancedCheckBox();
+			CEnhancedCheckBox chk=new CEnhancedCheckBox();
 
 			string workFrm,text,name;
 			int x,y,w,h;
@@ -211,27 +211,27 @@ namespace Telnorel.Controls
 			GetProperties(s,out workFrm,out name,out x,out y,out w,out h,out text,out bkColor,out foColor,out myEnabled,out myVisible,out myChecked,out FontSize);
 
 
-			rdo.name=name;
-			rdo.Left=x;
-			rdo.Top=y;
-			rdo.Width=w;
-			rdo.Height=h;
-			rdo.Text=text;
-			rdo.BackColor=bkColor;
-			rdo.ForeColor=foColor;
-			rdo.Enabled=myEnabled;
-			rdo.Visible=myVisible;
-			rdo.Checked=myChecked;
-			rdo.Font=new Font(rdo.Font.Name,FontSize,rdo.Font.Style);
+			chk.name=name;
+			chk.Left=x;
+			chk.Top=y;
+			chk.Width=w;
+			chk.Height=h;
+			chk.Text=text;
+			chk.BackColor=bkColor;
+			chk.ForeColor=foColor;
+			chk.Enabled=myEnabled;
+			chk.Visible=myVisible;
+			chk.Checked=myChecked;
+			chk.Font=new Font(chk.Font.Name,FontSize,chk.Font.Style);
 
-			CRunner.htControls.Add(rdo.name,new WrapControl(rdo,this));
+			CRunner.htControls.Add(chk.name,new WrapControl(chk,this));
 
 			Control workControl=(Control)((WrapControl)CRunner.htControls[workFrm]).control;
 
-			workControl.Controls.Add(rdo);
+			workControl.Controls.Add(chk);
 
 
-			AddEvents(rdo);
+			AddEvents(chk);
 		}
 
 		

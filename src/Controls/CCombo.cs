@@ -238,7 +238,7 @@ namespace Telnorel.Controls
 			h=(int)tRunReturn.vDouble;
 
 			// CText
-			Color textColor = Color.White;
+			Color backColor = Color.White;
 			place.WordI++;
 
 
@@ -252,7 +252,7 @@ namespace Telnorel.Controls
 			CBO.Height=h;
 			CBO.Width=w;
 			CBO.Text="";
-			CBO.BackColor=textColor;
+			CBO.BackColor=backColor;
 			CBO.ForeColor=c;
 			CBO.Visible=true;
 
@@ -292,14 +292,14 @@ namespace Telnorel.Controls
 			string workFrm,cText,name;
 			int x,y,w,h;
 			bool myEnabled,myVisible;
-			Color txtColor,cColor;
+			Color bkColor,foColor;
 
 			string[] items;
 
 			float FontSize;
 
 
-			GetProperties(s,out workFrm,out name,out x,out y,out w,out h,out cText,out txtColor,out cColor,out myEnabled,out myVisible,out items,out FontSize);
+			GetProperties(s,out workFrm,out name,out x,out y,out w,out h,out cText,out bkColor,out foColor,out myEnabled,out myVisible,out items,out FontSize);
 
 
 			cbo.name=name;
@@ -308,8 +308,8 @@ namespace Telnorel.Controls
 			cbo.Width=w;
 			cbo.Height=h;
 			cbo.Text=cText;
-			cbo.BackColor=txtColor;
-			cbo.ForeColor=cColor;
+			cbo.BackColor=bkColor;
+			cbo.ForeColor=foColor;
 			cbo.Enabled=myEnabled;
 			cbo.Visible=myVisible;
 			

@@ -308,8 +308,7 @@ namespace Telnorel.Controls {
             RunReturn RunReturn = CRunner.RunCode(place, true, true, ref locals);
             place = RunReturn.place;
             string text = RunReturn.vString;
-            // ARGB -1 is 0xFFFFFFFF, which is opaque white.
-            Color backcolor = Color.FromArgb(-1);
+            Color backcolor = Color.White;
             place.WordI++;
 
             EnhancedControls.CEnhancedForm newForm = new EnhancedControls.CEnhancedForm();
@@ -333,22 +332,22 @@ namespace Telnorel.Controls {
         void MouseDown(object sender, MouseEventArgs e) {
             EnhancedControls.CEnhancedForm form = (EnhancedControls.CEnhancedForm)sender;
             Place sub = (Place)CRunner.htSubs[form.name + "_mousedown"];
-            string[] fakeVars = { e.X.ToString(), e.Y.ToString() };
-            CRunner.StartSub(ref CRunner.nullPlace, fakeVars, ref CRunner.nullLocals, sub);
+            string[] vars = { e.X.ToString(), e.Y.ToString() };
+            CRunner.StartSub(ref CRunner.nullPlace, vars, ref CRunner.nullLocals, sub);
         }
 
         void MouseMove(object sender, MouseEventArgs e) {
             EnhancedControls.CEnhancedForm form = (EnhancedControls.CEnhancedForm)sender;
             Place sub = (Place)CRunner.htSubs[form.name + "_mousemove"];
-            string[] fakeVars = { e.X.ToString(), e.Y.ToString() };
-            CRunner.StartSub(ref CRunner.nullPlace, fakeVars, ref CRunner.nullLocals, sub);
+            string[] vars = { e.X.ToString(), e.Y.ToString() };
+            CRunner.StartSub(ref CRunner.nullPlace, vars, ref CRunner.nullLocals, sub);
         }
 
         void MouseUp(object sender, MouseEventArgs e) {
             EnhancedControls.CEnhancedForm form = (EnhancedControls.CEnhancedForm)sender;
             Place sub = (Place)CRunner.htSubs[form.name + "_mouseup"];
-            string[] fakeVars = { e.X.ToString(), e.Y.ToString() };
-            CRunner.StartSub(ref CRunner.nullPlace, fakeVars, ref CRunner.nullLocals, sub);
+            string[] vars = { e.X.ToString(), e.Y.ToString() };
+            CRunner.StartSub(ref CRunner.nullPlace, vars, ref CRunner.nullLocals, sub);
         }
 
         void Show(EnhancedControls.CEnhancedForm form) {
@@ -367,8 +366,8 @@ namespace Telnorel.Controls {
             Place sub = (Place)CRunner.htSubs[form.name + "_keypress"];
             // _keypress is bound to KeyDown, so it fires for non-character keys too. The sub gets
             // the numeric Keys code, for example "65" for A.
-            string[] fakeVars = { ((int)e.KeyCode).ToString() };
-            CRunner.StartSub(ref CRunner.nullPlace, fakeVars, ref CRunner.nullLocals, sub);
+            string[] vars = { ((int)e.KeyCode).ToString() };
+            CRunner.StartSub(ref CRunner.nullPlace, vars, ref CRunner.nullLocals, sub);
         }
 
         /// <summary>

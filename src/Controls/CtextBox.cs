@@ -99,7 +99,7 @@ namespace Telnorel.Controls
 			place.WordI+=1;
 			string Name=CRunner.nextWord(true,ref place).Value;
 			place.WordI+=1;
-			string prms;
+			string text;
 			RunReturn rn=CRunner.RunCode(place,false,true,ref locals);
 			place=rn.place;
 			int Left=(int)rn.vDouble;
@@ -118,9 +118,9 @@ namespace Telnorel.Controls
 			place.WordI+=1;
 			rn=CRunner.RunCode(place,true,true,ref locals);
 			place=rn.place;
-			prms=rn.vString;
+			text=rn.vString;
 
-			Color Color       =Color.FromArgb(255,255,255);
+			Color Color       =Color.White;
 			Color ForeColor   =Color.Black;
 			place.WordI+=1;
 			{
@@ -133,7 +133,7 @@ namespace Telnorel.Controls
 				txt.Top=Top;
 				txt.Height=Height;
 				txt.Width=Width;
-				txt.Text=prms;
+				txt.Text=text;
 				txt.BackColor=Color;
 				txt.ForeColor=ForeColor;
 				txt.Visible=true;
