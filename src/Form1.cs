@@ -18,7 +18,7 @@ namespace Telnorel
 		
 
 		
-		private Button button1;
+		private Button btnLoadFile;
 		[DllImport("coredll.dll", EntryPoint="SHGetSpecialFolderPath",
 			 SetLastError=true, CharSet=CharSet.Unicode)]
 		static extern bool SHGetSpecialFolderPath(
@@ -43,7 +43,7 @@ namespace Telnorel
 			this.mnuAbout = new System.Windows.Forms.MenuItem();
 			this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
 			this.btnMakeShortCut = new System.Windows.Forms.Button();
-			this.button1 = new System.Windows.Forms.Button();
+			this.btnLoadFile = new System.Windows.Forms.Button();
 
 			//
 			// mainMenu1
@@ -65,22 +65,22 @@ namespace Telnorel
 			this.btnMakeShortCut.Location = new System.Drawing.Point(64, 56);
 			this.btnMakeShortCut.Size = new System.Drawing.Size(112, 56);
 			this.btnMakeShortCut.Text = "Make ShortCut";
-			this.btnMakeShortCut.Click += new System.EventHandler(this.mnuMakeShortCut_Click);
+			this.btnMakeShortCut.Click += new System.EventHandler(this.btnMakeShortCut_Click);
 
 			//
-			//button1
+			//btnLoadFile
 			//
-			this.button1.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold);
-			this.button1.Location = new System.Drawing.Point(64, 144);
-			this.button1.Size = new System.Drawing.Size(112, 56);
-			this.button1.Text = "Load File";
-			this.button1.Click += new System.EventHandler(this.mnuLoadFile_Click);
+			this.btnLoadFile.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold);
+			this.btnLoadFile.Location = new System.Drawing.Point(64, 144);
+			this.btnLoadFile.Size = new System.Drawing.Size(112, 56);
+			this.btnLoadFile.Text = "Load File";
+			this.btnLoadFile.Click += new System.EventHandler(this.btnLoadFile_Click);
 
 			//
 			// Form1
 			//
 			this.BackColor = System.Drawing.Color.Linen;
-			this.Controls.Add(this.button1);
+			this.Controls.Add(this.btnLoadFile);
 			this.Controls.Add(this.btnMakeShortCut);
 			this.Menu = this.mainMenu1;
 			this.MinimizeBox = false;
@@ -126,7 +126,7 @@ namespace Telnorel
 				"\r\nWritten by: Jane Doe\r\nVersion: "+CRunner.VERSION+"\r\n08\\2005"+"\r\nwww.vendor.example","Basic4ppc",MessageBoxButtons.OK,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1);
 		}
 
-		private void mnuLoadFile_Click(object sender, System.EventArgs e)
+		private void btnLoadFile_Click(object sender, System.EventArgs e)
 		{
 			if(openFileDialog1.ShowDialog()==DialogResult.Cancel)
 				return;
@@ -142,22 +142,22 @@ namespace Telnorel
 				this.Close();
 		}
 
-		private void mnuMakeShortCut_Click(object sender, System.EventArgs e)
+		private void btnMakeShortCut_Click(object sender, System.EventArgs e)
 		{
 			if(openFileDialog1.ShowDialog()==DialogResult.Cancel)
 				return;
 			try{
 				// The native call writes the folder path over these padding characters. Leftover
 				// spaces and the terminating nul are trimmed below.
-				string startUpDir=new string(' ',256);
+				string programsDir=new string(' ',256);
 				// Folder id 2 is the Programs folder, matching the message shown after the
 				// shortcut is written.
-				SHGetSpecialFolderPath(0,startUpDir,2,false);
+				SHGetSpecialFolderPath(0,programsDir,2,false);
 				string name=Path.GetFileNameWithoutExtension(openFileDialog1.FileName);
-				startUpDir=startUpDir.TrimEnd(new char[2]{' ','\0'});
-				using(StreamWriter sw=new StreamWriter(Path.Combine(startUpDir,name+".lnk"),false,System.Text.Encoding.ASCII)){
-					string ppcRDir=Path.GetFullPath(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
-					string path="\""+ppcRDir+"\" \""+openFileDialog1.FileName+"\"";
+				programsDir=programsDir.TrimEnd(new char[2]{' ','\0'});
+				using(StreamWriter sw=new StreamWriter(Path.Combine(programsDir,name+".lnk"),false,System.Text.Encoding.ASCII)){
+					string runnerPath=Path.GetFullPath(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
+					string path="\""+runnerPath+"\" \""+openFileDialog1.FileName+"\"";
 					// The shortcut file holds "<length>#<command line>", e.g. "\r.exe" "\p.b4p" is
 					// 17 characters, giving 17#"\r.exe" "\p.b4p".
 					path=path.Length+"#"+path;
