@@ -195,7 +195,7 @@ namespace Telnorel.Controls
 			// Only the size changes; the font name and style are kept.
 			txt.Font=new Font(txt.Font.Name,FontSize,txt.Font.Style);
 			CRunner.htControls.Add(txt.name,new WrapControl(txt,this));
-			Control f=(Control)(((WrapControl)CRunner.htControls[FrmName])).control;
+			Control f=(Control)((WrapControl)CRunner.htControls[FrmName]).control;
 			f.Controls.Add(txt);
 			AddEvents(txt);
 

@@ -33,14 +33,14 @@ namespace Telnorel.KeyWords.CFiles
             place.WordI++;
             // The mode is a literal word: "0" opens for reading and "1" for writing. Any other
             // value registers no stream.
-            string tmp = CRunner.nextWord(true,ref place).Value;
-            if (tmp == "0")
+            string mode = CRunner.nextWord(true,ref place).Value;
+            if (mode == "0")
             {
                 CStreamReader sr = new CStreamReader(Path.Combine(CRunner.b4pDir, fileName));
                 CRunner.htStreams.Add(ident, sr);
                 place.WordI++;
             }
-            else if (tmp == "1")
+            else if (mode == "1")
             {
                 // An optional fourth argument; only the word cappend sets append, and any other
                 // word leaves it false.
